@@ -33,6 +33,7 @@ public class CarGameplay : MonoBehaviour
     {
         if (collider.gameObject.tag == "Coin")
         {
+            collider.enabled = false;
             collider.gameObject.GetComponent<Rigidbody>().useGravity = true;
             collider.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * 300, ForceMode.Acceleration);
             player_State.coinCollected();
@@ -92,10 +93,8 @@ public class CarGameplay : MonoBehaviour
                 // again below so the next hit can spawn one.
                 if (ispartical == false)
                 {
-                    Instantiate(partical_prefab, contact.point, Quaternion.identity);
-                    // Looks up the spawned effect by its "(Clone)" name so killNow can destroy it
-                    // two seconds later.
-                    particalobject = GameObject.Find("explosion_asteroid(Clone)");
+                    // Keeps the spawned effect so killNow can destroy it two seconds later.
+                    particalobject = (GameObject)Instantiate(partical_prefab, contact.point, Quaternion.identity);
                     killSelf(2f);
                     ispartical = true;
                 }
@@ -140,12 +139,13 @@ public class CarGameplay : MonoBehaviour
         yield return new WaitForSeconds(.5f);
     }
     /// <summary>
-    /// Destroys whichever effect particalobject holds when the delay ends.
+    /// Destroys the effect particalobject holds when the delay starts.
     /// </summary>
     public IEnumerator killNow(float timeKill)
     {
+        GameObject effect = particalobject;
         yield return new WaitForSeconds(timeKill);
-        Destroy(particalobject);
+        Destroy(effect);
         yield return new WaitForSeconds(.5f);
     }
 }

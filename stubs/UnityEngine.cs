@@ -32,7 +32,6 @@ public class GameObject : Object
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-    public static GameObject Find(string name) => scene.Find(o => o.name == name);
 
     public void SendMessage(string methodName, object value = null)
     {

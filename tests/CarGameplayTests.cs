@@ -39,7 +39,7 @@ public class CarGameplayTests
         Assert.Equal((20f, 1), (body.mass, Crashed));
         Assert.Single(GameObject.scene, o => o.name == "explosion_asteroid(Clone)");
         Time.Advance(2);
-        Assert.Null(GameObject.Find("explosion_asteroid(Clone)"));
+        Assert.DoesNotContain(GameObject.scene, o => o.name == "explosion_asteroid(Clone)");
     }
 
     [Fact]
